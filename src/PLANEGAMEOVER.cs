@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PLANEGAMEOVER : MonoBehaviour {
 	public GameObject fire;
-	public PLANEGAMEOVER ()
- 	 {
-				
-	}
 	// Use this for initialization
 	void Start () {
 	}
