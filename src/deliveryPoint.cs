@@ -97,11 +97,10 @@ public class deliveryPoint : MonoBehaviour {
 						rcccam.SetActive(false);
 						cams[0].SetActive(true);
 						yield return new WaitForSeconds(1.0f);
-						int camNum = 0;
 						// genAds takes a single object, so the values are packed in order: spawn
 						// position, spawn euler angles, the cams index to turn off later, and 0 to
 						// resume play or anything else to finish the level.
-						StartCoroutine("genAds",new object[]{new Vector3(420.2061f,46.791f,518.568f),new Vector3(0f,0f,0f),camNum,0});
+						StartCoroutine("genAds",new object[]{new Vector3(420.2061f,46.791f,518.568f),new Vector3(0f,0f,0f),0,0});
 						Invoke("stopCounter",1);
 						firstcar = false;
 					}else if(GameManager.Instance.parkCounter == 2 ){
@@ -125,8 +124,7 @@ public class deliveryPoint : MonoBehaviour {
 						rcccam.SetActive(false);
 						cams[1].SetActive(true);
 						yield return new WaitForSeconds(1.0f);
-						int camNum = 1;
-						StartCoroutine("genAds",new object[] {new Vector3(558.59f,48.621f,518.8f),new Vector3(0f,0f,0f),camNum,1});
+						StartCoroutine("genAds",new object[] {new Vector3(558.59f,48.621f,518.8f),new Vector3(0f,0f,0f),1,1});
 						Invoke("stopCounter",1);
 						firstcar = false;
 						// Resetting after the last drop lets the next run start counting from 1.
@@ -162,8 +160,7 @@ public class deliveryPoint : MonoBehaviour {
 						rcccam.SetActive(false);
 						cams[2].SetActive(true);
 						yield return new WaitForSeconds(1.0f);
-						int camNum = 2;
-						StartCoroutine("genAds",new object[]{new Vector3(420.2061f,46.791f,518.568f),new Vector3(0f,0f,0f),camNum,0});
+						StartCoroutine("genAds",new object[]{new Vector3(420.2061f,46.791f,518.568f),new Vector3(0f,0f,0f),2,0});
 						Invoke("stopCounter",1);
 						firstcar = false;
 					}else if(GameManager.Instance.parkCounter == 2 ){
@@ -187,8 +184,7 @@ public class deliveryPoint : MonoBehaviour {
 						rcccam.SetActive(false);
 						cams[3].SetActive(true);
 						yield return new WaitForSeconds(1.0f);
-						int camNum = 3;
-						StartCoroutine("genAds",new object[] {new Vector3(558.59f,48.621f,518.8f),new Vector3(0f,0f,0f),camNum,0});
+						StartCoroutine("genAds",new object[] {new Vector3(558.59f,48.621f,518.8f),new Vector3(0f,0f,0f),3,0});
 						Invoke("stopCounter",1);
 						firstcar = false;
 					}else if(GameManager.Instance.parkCounter == 3){
@@ -213,8 +209,7 @@ public class deliveryPoint : MonoBehaviour {
 						rcccam.SetActive(false);
 						cams[4].SetActive(true);
 						yield return new WaitForSeconds(1.0f);
-						int camNum = 4;
-						StartCoroutine("genAds",new object[] {new Vector3(677.9908f,46.24f,605.81f),new Vector3(0f,0f,0f),camNum,1});
+						StartCoroutine("genAds",new object[] {new Vector3(677.9908f,46.24f,605.81f),new Vector3(0f,0f,0f),4,1});
 						Invoke("stopCounter",1);
 						firstcar = false;
 						// Condition 7 has three drops, so the reset comes only after the third
@@ -236,9 +231,9 @@ public class deliveryPoint : MonoBehaviour {
 		var pos = (Vector3)params2[0];
 		var rot = (Vector3)params2[1];
 		// The billboard is spawned twice at the same spot, one second apart.
-		Instantiate(ads,new Vector3(pos.x,pos.y,pos.z),Quaternion.Euler(new Vector3(rot.x,rot.y,rot.z)));
+		Instantiate(ads,pos,Quaternion.Euler(rot));
 		yield return new WaitForSeconds(1.0f);
-		Instantiate(ads,new Vector3(pos.x,pos.y,pos.z),Quaternion.Euler(new Vector3(rot.x,rot.y,rot.z)));
+		Instantiate(ads,pos,Quaternion.Euler(rot));
 	
 		yield return new WaitForSeconds(2.0f);
 		GameObject.Find("Track").GetComponent<trackGameObjects>().tranparancy = 0;
@@ -263,9 +258,9 @@ public class deliveryPoint : MonoBehaviour {
 			Invoke("adForce",2.0f);
 			
 			iTween.MoveTo(GameObject.Find("Track").GetComponent<trackGameObjects>().flyBtn,iTween.Hash( "y",.67f, "time", 1.0f, "islocal", true, "easetype", iTween.EaseType.easeOutElastic));	
-			print("gamenotwin"+(int)params2[3]);
+			print("gamenotwin"+params2[3]);
 		}else{
-			print("gamewin"+(int)params2[3]);
+			print("gamewin"+params2[3]);
 			secCar.GetComponent<Rigidbody>().isKinematic = true;
 			GameObject.Find("Track").GetComponent<trackGameObjects>().level4Rings = true;
 			// The parking handler is called directly with the car collider, so the level finishes
@@ -287,12 +282,12 @@ public class deliveryPoint : MonoBehaviour {
 	/// The position is set in local space, but the rotation is set in world space.
 	/// </summary>
 	void moveParkingPoint(string name,Vector3 pos,Vector3 rot){
-		GameObject.Find(name).transform.localPosition = new Vector3(pos.x,pos.y,pos.z);
-		GameObject.Find(name).transform.eulerAngles = new Vector3(rot.x,rot.y,rot.z);
+		GameObject.Find(name).transform.localPosition = pos;
+		GameObject.Find(name).transform.eulerAngles = rot;
 	}
 	void moveParkPoint(string name,Vector3 pos,Vector3 rot){
 
-		GameObject.Find(name).transform.localPosition = new Vector3(pos.x,pos.y,pos.z);
-		GameObject.Find(name).transform.localEulerAngles = new Vector3(rot.x,rot.y,rot.z);
+		GameObject.Find(name).transform.localPosition = pos;
+		GameObject.Find(name).transform.localEulerAngles = rot;
 		}
 }
