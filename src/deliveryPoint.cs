@@ -19,7 +19,7 @@ public class deliveryPoint : MonoBehaviour {
 	public Transform ads;
 	public GameObject adPar;
 	private bool firsttime;
-	private bool firstcar;
+	private bool arrivalCounted;
 	private bool showgate;
 	private bool vis;
 	private bool oncetime;
@@ -37,7 +37,7 @@ public class deliveryPoint : MonoBehaviour {
 	}
 	
 	void makefalse(){
-		firstcar = false;
+		arrivalCounted = false;
 		
 	}
 
@@ -62,11 +62,11 @@ public class deliveryPoint : MonoBehaviour {
 			GameObject.Find("Track").GetComponent<trackGameObjects>().hideControls();
 				
 				if(PlayerPrefs.GetInt("levelCondiotions") == 5){
-					// firstcar keeps parkCounter from counting one arrival twice. It is cleared
+					// arrivalCounted keeps parkCounter from counting one arrival twice. It is cleared
 					// again at the end of each branch.
-					if(!firstcar){
+					if(!arrivalCounted){
 						GameManager.Instance.parkCounter = GameManager.Instance.parkCounter + 1;
-						firstcar = true;
+						arrivalCounted = true;
 						print("abc"+GameManager.Instance.parkCounter);
 				
 					}
@@ -102,7 +102,7 @@ public class deliveryPoint : MonoBehaviour {
 						// resume play or anything else to finish the level.
 						StartCoroutine("genAds",new object[]{new Vector3(420.2061f,46.791f,518.568f),new Vector3(0f,0f,0f),0,0});
 						Invoke("stopCounter",1);
-						firstcar = false;
+						arrivalCounted = false;
 					}else if(GameManager.Instance.parkCounter == 2 ){
 						if(firstCar.activeSelf){
 							firstCar.GetComponent<Rigidbody>().isKinematic = true;
@@ -126,15 +126,15 @@ public class deliveryPoint : MonoBehaviour {
 						yield return new WaitForSeconds(1.0f);
 						StartCoroutine("genAds",new object[] {new Vector3(558.59f,48.621f,518.8f),new Vector3(0f,0f,0f),1,1});
 						Invoke("stopCounter",1);
-						firstcar = false;
+						arrivalCounted = false;
 						// Resetting after the last drop lets the next run start counting from 1.
 						GameManager.Instance.parkCounter = 0;
 					}
 				}
 				if(PlayerPrefs.GetInt("levelCondiotions") == 7){
-					if(!firstcar){
+					if(!arrivalCounted){
 						GameManager.Instance.parkCounter = GameManager.Instance.parkCounter + 1;
-						firstcar = true;
+						arrivalCounted = true;
 						print("abc"+GameManager.Instance.parkCounter);
 				
 					}
@@ -162,7 +162,7 @@ public class deliveryPoint : MonoBehaviour {
 						yield return new WaitForSeconds(1.0f);
 						StartCoroutine("genAds",new object[]{new Vector3(420.2061f,46.791f,518.568f),new Vector3(0f,0f,0f),2,0});
 						Invoke("stopCounter",1);
-						firstcar = false;
+						arrivalCounted = false;
 					}else if(GameManager.Instance.parkCounter == 2 ){
 						if(firstCar.activeSelf){
 							firstCar.GetComponent<Rigidbody>().isKinematic = true;
@@ -186,7 +186,7 @@ public class deliveryPoint : MonoBehaviour {
 						yield return new WaitForSeconds(1.0f);
 						StartCoroutine("genAds",new object[] {new Vector3(558.59f,48.621f,518.8f),new Vector3(0f,0f,0f),3,0});
 						Invoke("stopCounter",1);
-						firstcar = false;
+						arrivalCounted = false;
 					}else if(GameManager.Instance.parkCounter == 3){
 						
 						if(firstCar.activeSelf){
@@ -211,7 +211,7 @@ public class deliveryPoint : MonoBehaviour {
 						yield return new WaitForSeconds(1.0f);
 						StartCoroutine("genAds",new object[] {new Vector3(677.9908f,46.24f,605.81f),new Vector3(0f,0f,0f),4,1});
 						Invoke("stopCounter",1);
-						firstcar = false;
+						arrivalCounted = false;
 						// Condition 7 has three drops, so the reset comes only after the third
 						// one.
 						GameManager.Instance.parkCounter = 0;
