@@ -226,10 +226,10 @@ public class deliveryPoint : MonoBehaviour {
 		oncetime = false;
 	}
 	
-	IEnumerator genAds(object[] params2){
+	IEnumerator genAds(object[] args){
 		
-		var pos = (Vector3)params2[0];
-		var rot = (Vector3)params2[1];
+		var pos = (Vector3)args[0];
+		var rot = (Vector3)args[1];
 		// The billboard is spawned twice at the same spot, one second apart.
 		Instantiate(ads,pos,Quaternion.Euler(rot));
 		yield return new WaitForSeconds(1.0f);
@@ -244,7 +244,7 @@ public class deliveryPoint : MonoBehaviour {
 		yield return new WaitForSeconds(2.0f);
 
 		rcccam.SetActive(true);
-		cams[(int)params2[2]].SetActive(false);
+		cams[(int)args[2]].SetActive(false);
 		// This releases whichever car was frozen when it parked.
 		if(firstCar.activeSelf){
 			firstCar.GetComponent<Rigidbody>().isKinematic = false;
@@ -253,14 +253,14 @@ public class deliveryPoint : MonoBehaviour {
 		}
 		GameObject.Find("Track").GetComponent<trackGameObjects>().starttime = true ;
 		GameObject.Find("Track").GetComponent<trackGameObjects>().ShowControls();
-		if((int)params2[3] == 0){
+		if((int)args[3] == 0){
 			// After 2 s, adForce pushes secCar upward with a force of 300.
 			Invoke("adForce",2.0f);
 			
 			iTween.MoveTo(GameObject.Find("Track").GetComponent<trackGameObjects>().flyBtn,iTween.Hash( "y",.67f, "time", 1.0f, "islocal", true, "easetype", iTween.EaseType.easeOutElastic));	
-			print("gamenotwin"+params2[3]);
+			print("gamenotwin"+args[3]);
 		}else{
-			print("gamewin"+params2[3]);
+			print("gamewin"+args[3]);
 			secCar.GetComponent<Rigidbody>().isKinematic = true;
 			GameObject.Find("Track").GetComponent<trackGameObjects>().level4Rings = true;
 			// The parking handler is called directly with the car collider, so the level finishes
